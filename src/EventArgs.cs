@@ -65,4 +65,63 @@ namespace BaseBlockControls {
 
 		public ResizeMode ResizeMode => mResizeMode;
 	} // ResizeMouseEventArgs
+
+
+	public class SelectEventArgs : EventArgs {
+		private bool mValue;
+
+		public SelectEventArgs(bool value) {
+			mValue = value;
+		}
+
+
+		// the requested selection state
+		public bool Value => mValue;
+	}
+
+
+	public class SelectCancelEventArgs : SelectEventArgs {
+		private bool mbCancel;
+
+		public SelectCancelEventArgs(bool value, bool cancel) : base(value) {
+			mbCancel = cancel;
+		}
+
+
+		public bool Cancel {
+			get { return mbCancel; }
+			set { mbCancel = value; }
+		}
+	}
+
+
+	public class UserActionEventArgs : EventArgs {
+		private BlockSettingChange mAction;
+
+		public UserActionEventArgs(BlockSettingChange Action) {
+			mAction = Action;
+		}
+
+
+		public BlockSettingChange Action => mAction;
+	}
+
+
+	/// <summary>
+	/// Carries an input port node and its index in the port.
+	/// </summary>
+	public class NodeEventArgs : EventArgs {
+		private InputPortNode mNode;
+		private int mIndex;
+
+		public NodeEventArgs(InputPortNode Node, int Index) {
+			mNode = Node;
+			mIndex = Index;
+		}
+
+
+		public InputPortNode Node => mNode;
+
+		public int Index => mIndex;
+	}
 }
