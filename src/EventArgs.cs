@@ -2,6 +2,7 @@
  * Event argument types used by blocks: one carries the block, one carries a proposed size, and a
  * cancellable variant lets handlers veto a resize by setting Cancel. Another is a mouse event that
  * also records the resize mode in which the press began.
+ * Below them stand the selection, user-action and port-node event arguments.
  */
 using System;
 using System.Drawing;
