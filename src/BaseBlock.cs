@@ -146,6 +146,7 @@ namespace BaseBlockControls {
 			if (disposing && components != null) {
 				components.Dispose();
 			}
+			userSettingsContainer.userSettingsChangedEvent -= new userSettingsContainer.userSettingsChangedEventHandler(implementUserProp);
 			base.Dispose(disposing);
 		}
 

@@ -395,6 +395,8 @@ namespace BaseBlockControls
                 // keep their new values without any event being raised.
                 nodeSize.Height = Convert.ToInt32(xmlElem["nodeHeight"].FirstChild.Value);
                 nodeSize.Width = Convert.ToInt32(xmlElem["nodeWidth"].FirstChild.Value);
+                blockHeightOffset = ((nodeSize.Height - 6) * 2);
+                blockWidthOffset = ((nodeSize.Width - 6) * 2);
                 extendedMouseoverData = Convert.ToBoolean(xmlElem["exMOInfo"].FirstChild.Value);
                 runOnlyTopCan = Convert.ToBoolean(xmlElem["runTopCan"].FirstChild.Value);
                 enableEditMode = Convert.ToBoolean(xmlElem["editMode"].FirstChild.Value);

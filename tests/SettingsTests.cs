@@ -74,7 +74,8 @@ namespace BaseBlockControls.Tests {
 
 		[Test]
 		public void UserSettingSettersStoreAndPropagate() {
-			Blk_Probe block = new Blk_Probe();
+			Blk_Probe block = new Blk_Probe(), disposed = new Blk_Probe();
+			disposed.Dispose();
 			List<string> seen = new List<string>();
 			userSettingsContainer.userSettingsChangedEventHandler changed = () => seen.Add("settings");
 			userSettingsContainer.refreshViewsEventHandler refresh = () => seen.Add("views");
@@ -91,6 +92,7 @@ namespace BaseBlockControls.Tests {
 				Assert.AreEqual(6, userSettingsContainer.blockHeightOffsetm);
 				Assert.AreEqual(new Size(10, 9), block.Input.Node(0).Size);
 				Assert.Contains("NodeSettings 0", block.Calls);
+				CollectionAssert.IsEmpty(disposed.Calls);
 			}
 			finally {
 				userSettingsContainer.userSettingsChangedEvent -= changed;
@@ -112,6 +114,7 @@ namespace BaseBlockControls.Tests {
 			Assert.IsTrue(userSettingsContainer.readCfg(elem.OwnerDocument, elem));
 			Assert.AreEqual(userSettingsContainer.printAreaOptions.AllCanvases, userSettingsContainer.printModem);
 			Assert.AreEqual(12, userSettingsContainer.nodeWidthm);
+			Assert.AreEqual(12, userSettingsContainer.blockWidthOffsetm);
 			userSettingsContainer.nodeWidthm = 6;
 			elem.RemoveChild(elem["showBubble"]);
 			Assert.IsFalse(userSettingsContainer.readCfg(elem.OwnerDocument, elem));
