@@ -381,7 +381,6 @@ namespace BaseBlockControls {
 
 
 		protected void PanelMouseEnter(object Sender, EventArgs e) {
-			BlockPanel SendingPanel = (BlockPanel)Sender;
 			// Only the first panel entered raises MouseEnter. Later entries see the flag already
 			// set.
 			if (!mMouseOver) {
@@ -410,7 +409,6 @@ namespace BaseBlockControls {
 
 
 		protected void PanelMouseUp(object Sender, MouseEventArgs e) {
-			BlockPanel SendingPanel = (BlockPanel)Sender;
 			Point Position = PointToClient(MousePosition);
 			MouseEventArgs eNewArgs = new MouseEventArgs(e.Button, e.Clicks, Position.X, Position.Y, e.Delta);
 			OnMouseUp(eNewArgs);
@@ -499,7 +497,6 @@ namespace BaseBlockControls {
 					mSelected = Value;
 					OnSelectChanged(ea);
 				}
-				ea = null;
 			}
 		} // SetSelectState
 
@@ -538,8 +535,7 @@ namespace BaseBlockControls {
 			// Draws a 4-pixel rectangle in the selection color at Bounds, which is given in the
 			// parent's client coordinates.
 			using (Pen pen = new Pen(mSelectColor, 4)) {
-				Graphics localGr = Gr;
-				localGr.DrawRectangle(pen, Bounds);
+				Gr.DrawRectangle(pen, Bounds);
 			}
 			return true;
 		}
