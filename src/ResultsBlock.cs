@@ -174,9 +174,9 @@ namespace BaseBlockControls
 			this.pnlInput.Size = new System.Drawing.Size(20, 80);
 			this.pnlInput.TabIndex = 17;
 			// 
-			// hdrBar
+			// pnlHeader
 			// 
-			this.pnlHeader.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(192)), ((System.Byte)(192)));
+			this.pnlHeader.BackColor = System.Drawing.Color.FromArgb(255, 192, 192);
 			this.pnlHeader.Caption = "Results";
 			this.pnlHeader.ForeColor = System.Drawing.Color.DarkRed;
 			this.pnlHeader.Name = "pnlHeader";
@@ -230,7 +230,7 @@ namespace BaseBlockControls
                 this.pnlClient.SetBounds(
                     this.pnlInput.Left + this.pnlInput.Width - 1, this.pnlHeader.Top + this.pnlHeader.Height - 1,
                     this.pnlOutline.Width - 16,
-                    Math.Max(this.pnlOutline.Height - Convert.ToInt32(this.pnlResizer.Visible ? 24 : 16), 0));
+                    Math.Max(this.pnlOutline.Height - (this.pnlResizer.Visible ? 24 : 16), 0));
 
                 //  Resizer will be visible only if allowed to resize.
                 if (this.pnlResizer.Visible)
@@ -704,10 +704,10 @@ namespace BaseBlockControls
                 try
                 {
                     //Get our port setting data
-                    System.Xml.XmlElement xmlSettings = (System.Xml.XmlElement)xmlElem["PortSettings"];
+                    System.Xml.XmlElement xmlSettings = xmlElem["PortSettings"];
 
                     //Load the input port's configuration
-                    this.pnlInput.LoadConfig(xmlConfig, (System.Xml.XmlElement)(xmlSettings["InputPort"]));
+                    this.pnlInput.LoadConfig(xmlConfig, xmlSettings["InputPort"]);
                 }
                 catch (System.Exception)
                 {
